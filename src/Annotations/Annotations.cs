@@ -25,6 +25,16 @@ namespace BB_Stats_Downloader.Annotations
         public bool Required { get; private set; }
     }
 
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property)]
+    public sealed class NotNullAttribute : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    {
+    }
+
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface)]
     public sealed class CannotApplyEqualityOperatorAttribute : Attribute
     {
