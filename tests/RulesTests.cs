@@ -38,6 +38,7 @@ namespace BB_Stats_Downloader.Tests
 
             Assert.Equal(new[] { "High", "Low", "None" }, players.ConvertAll(p => p.Name));
             Assert.Equal(12, players[0].GetData("Points"));
+            Assert.Equal(0, players[2].GetData("Points"));
         }
 
         [Fact]
