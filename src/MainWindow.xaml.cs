@@ -38,8 +38,9 @@ namespace BB_Stats_Downloader
             // first Update must wait until it has loaded.
             btn_load_Click(null,null);
 
-            // The timer is created stopped; only the auto-update check box starts it.
+            // This constructor starts the timer, so it is stopped at once; only the auto-update check box starts it.
             _updateTimer = new DispatcherTimer(new TimeSpan(0, 0, 15), DispatcherPriority.Background,Callback, System.Windows.Threading.Dispatcher.CurrentDispatcher);
+            _updateTimer.Stop();
             
         }
 
@@ -205,7 +206,8 @@ namespace BB_Stats_Downloader
                             if (parts.Length == 2)
                             {
                                 start = stat1.IndexOf(parts[1], StringComparison.Ordinal);
-                                start = stat1.IndexOf(">", start, StringComparison.Ordinal);
+                                if (start > -1)
+                                    start = stat1.IndexOf(">", start, StringComparison.Ordinal);
                                 if ((start > -1) && (start > -1))
                                 {
 
