@@ -208,7 +208,7 @@ namespace BB_Stats_Downloader
                                 start = stat1.IndexOf(parts[1], StringComparison.Ordinal);
                                 if (start > -1)
                                     start = stat1.IndexOf(">", start, StringComparison.Ordinal);
-                                if ((start > -1) && (start > -1))
+                                if (start > -1)
                                 {
 
                                     end = stat1.IndexOf("<", start, StringComparison.Ordinal);
