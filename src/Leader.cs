@@ -122,11 +122,7 @@ namespace BB_Stats_Downloader
         /// </summary>
         public string GetData()
         {
-            string t = "";
-
-            t = Place + "="+ Team1Name.Replace(" ","_")+";"+ Team1Number + ";"+Team1Value+";"+Team2Name.Replace(" ","_")+ ";"+ Team2Number+";"+Team2Value+",";
-
-            return t;
+            return Place + "="+ Team1Name.Replace(" ","_")+";"+ Team1Number + ";"+Team1Value+";"+Team2Name.Replace(" ","_")+ ";"+ Team2Number+";"+Team2Value+",";
         }
     }
 }

@@ -67,10 +67,7 @@ namespace BB_Stats_Downloader
         /// </summary>
         public string GetData()
         {
-            string t = "";
-            t = Statname.Replace(" ", "_") + "=" + Team1.Replace(" ","#") + ";" + Team2.Replace(" ", "#") + ",";
-
-            return t;
+            return Statname.Replace(" ", "_") + "=" + Team1.Replace(" ","#") + ";" + Team2.Replace(" ", "#") + ",";
         }
     }
 }
