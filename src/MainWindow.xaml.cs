@@ -331,24 +331,24 @@ namespace BB_Stats_Downloader
 
         /// <summary>
         /// Returns the text after the first "&gt;" that follows start, up to end; if end is absent,
-        /// everything to the end of scr; if start is absent, "".
+        /// everything to the end of source; if start is absent, "".
         /// </summary>
-        private string GetSubString(string scr, string start, string end)
+        private string GetSubString(string source, string start, string end)
         {
-            var first = scr.IndexOf(start, StringComparison.Ordinal);
+            var first = source.IndexOf(start, StringComparison.Ordinal);
             if (first > -1)
             {
-                first = scr.IndexOf(">", first, StringComparison.Ordinal);
-                var second = scr.IndexOf(end, first + 1, StringComparison.Ordinal);
+                first = source.IndexOf(">", first, StringComparison.Ordinal);
+                var second = source.IndexOf(end, first + 1, StringComparison.Ordinal);
                 if (second > -1)
                 {
 
                    
 
-                    return scr.Substring(first + 1, second - first - 1);
+                    return source.Substring(first + 1, second - first - 1);
                 }
 
-                return scr.Substring(first + 1); 
+                return source.Substring(first + 1); 
             }
             return "";
 
@@ -452,23 +452,23 @@ namespace BB_Stats_Downloader
 
             try
             {
-                List<string> other = new List<string>();
+                List<string> lines = new List<string>();
                 foreach (var stat in _stats)
                 {
-                    other.Add(stat.GetData());
+                    lines.Add(stat.GetData());
                 }
                 // Writes one line per stat, in WebStatId order, to BBSTAT.txt under SavePath,
                 // overwriting the previous file.
-                File.WriteAllLines(Path.Combine(_settings.SavePath, "BBSTAT.txt"), other);
+                File.WriteAllLines(Path.Combine(_settings.SavePath, "BBSTAT.txt"), lines);
 
-                other.Clear();
+                lines.Clear();
 
                 foreach (string typ in _settings.LeaderName)
                 {
-                    other = LeaderGetData(typ);
+                    lines = LeaderGetData(typ);
                     // One file per leader category, e.g. "LDPoints.txt", each holding seven lines
                     // for places 1 to 7.
-                    File.WriteAllLines(Path.Combine(_settings.SavePath, "LD"+typ+".txt"), other);
+                    File.WriteAllLines(Path.Combine(_settings.SavePath, "LD"+typ+".txt"), lines);
                 }
 
             }
