@@ -22,15 +22,15 @@ namespace BB_Stats_Downloader
         /// A value of zero or less blanks the player's name, number and value for that team, so
         /// empty places show as blank cells.
         /// </summary>
-        public Leader(string name, string place, string t1n, string t1nr, int t1v, string t2n, string t2nr, int t2v)
+        public Leader(string name, string place, string team1Name, string team1Number, int team1Value, string team2Name, string team2Number, int team2Value)
         {
             _name = name;
             _place = place;
-            if (t1v > 0)
+            if (team1Value > 0)
             {
-                _team1Name = t1n;
-                _team1Number = t1nr;
-                _team1Value = t1v.ToString();
+                _team1Name = team1Name;
+                _team1Number = team1Number;
+                _team1Value = team1Value.ToString();
             }
             else
             {
@@ -40,11 +40,11 @@ namespace BB_Stats_Downloader
              
             }
 
-            if (t2v > 0)
+            if (team2Value > 0)
             {
-                _team2Name = t2n;
-                _team2Number = t2nr;
-                _team2Value = t2v.ToString();
+                _team2Name = team2Name;
+                _team2Number = team2Number;
+                _team2Value = team2Value.ToString();
             }
             else
             {
